@@ -108,7 +108,6 @@ namespace libHEVerteilBHD
             float sngBHD;
             int nUnten, nOben;
             float sngSumme = 0f;
-            int nBreite;
 
             //--------------------------------------------------
             //BoGroessteHaeufigkeit
