@@ -47,7 +47,7 @@ namespace libHEVerteilBHD
         public new void SetBHDVerteilungMitStufeNr(int ba, float mittBhd_cm, int StufeNrEngBreit)
         {
             int KurveNr;
-            if (TestEingangsDatenOK(ba, mittBhd_cm))
+            if (TestEingangsDatenOK(ba, mittBhd_cm) & TestStufeNrEngBreitOK(StufeNrEngBreit))
             {
                 KurveNr = BhdK[ba, checked((int)Math.Round((double)mittBhd_cm)), StufeNrEngBreit];
                 BerechneVerteilung(ba, mittBhd_cm, KurveNr);
@@ -168,7 +168,7 @@ namespace libHEVerteilBHD
             arlAnzahl.TrimToSize();
         }
 
-        private bool TestStufeNrEngBreitOK(short StufeNrEngBreit)
+        private bool TestStufeNrEngBreitOK(int StufeNrEngBreit)
         {
             bool blnErr = true;
             if (StufeNrEngBreit < 1 || StufeNrEngBreit > 5)
