@@ -108,6 +108,10 @@ namespace libHEVerteilBHD.Tests
             Assert.All(theFehler, x => Assert.Equal("TestEingangsDatenOK", x.SourceRoutineName));
             Assert.Empty(theVerteilung.GetBHDArray());
             Assert.Equal(0, theVerteilung.GetStufenbreite);
+
+            BHDVerteilung theKonstruiert = new BHDVerteilung(0, 30f, 30);
+            theKonstruiert.SetBHDVerteilung(1, 30f, 30);
+            Assert.Equal(intKurve30, (int[])theKonstruiert.GetAnzahlArray());
         }
 
         [Theory]

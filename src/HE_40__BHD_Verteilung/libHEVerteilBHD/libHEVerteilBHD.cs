@@ -27,11 +27,10 @@ namespace libHEVerteilBHD
             DatablockKurven();
         }
 
-        public BHDVerteilung(int ba, float mittBhd, int KurveNr)
+        public BHDVerteilung(int ba, float mittBhd, int KurveNr) : this()
         {
             if (TestEingangsDatenOK(ba, mittBhd))
             {
-                DatablockHaeufig();
                 BerechneVerteilung(ba, mittBhd, KurveNr);
             }
         }
