@@ -43,6 +43,11 @@ namespace libHEVerteilBHD.Tests
             BHDVerteilung theKonstruiert = new BHDVerteilung(1, 30f, 30);
             Assert.Equal(sngBHD, (float[])theKonstruiert.GetBHDArray());
             Assert.Equal(intAnzahl, (int[])theKonstruiert.GetAnzahlArray());
+
+            // ein zweiter Aufruf ersetzt die Verteilung, auch nach Stufe
+            theKonstruiert.SetBHDVerteilungMitStufeNr(1, 30f, 3);
+            Assert.Equal(intKurve16, (int[])theKonstruiert.GetAnzahlArray());
+            Assert.Equal(intKurve16, theKonstruiert.GetAnzahlArrayList().Cast<int>());
         }
 
         [Fact]

@@ -142,6 +142,8 @@ namespace libHEVerteilBHD
             sngSumme = 0;
             n = 0;
             nBreite = 0;
+            arlBHD.Clear();
+            arlAnzahl.Clear();
             nUnten = intN.GetLowerBound(1);
             nOben = intN.GetUpperBound(1);
 
