@@ -35,7 +35,7 @@ namespace libHEVerteilBHD
             }
         }
 
-        public new void SetBHDVerteilung(int ba, float mittBhd_cm, int KurveNr)
+        public void SetBHDVerteilung(int ba, float mittBhd_cm, int KurveNr)
         {
             if (TestEingangsDatenOK(ba, mittBhd_cm))
             {
@@ -43,7 +43,7 @@ namespace libHEVerteilBHD
             }
         }
 
-        public new void SetBHDVerteilungMitStufeNr(int ba, float mittBhd_cm, int StufeNrEngBreit)
+        public void SetBHDVerteilungMitStufeNr(int ba, float mittBhd_cm, int StufeNrEngBreit)
         {
             int KurveNr;
             if (TestEingangsDatenOK(ba, mittBhd_cm) & TestStufeNrEngBreitOK(StufeNrEngBreit))
@@ -53,25 +53,25 @@ namespace libHEVerteilBHD
             }
         }
 
-        public new Array GetBHDArray()
+        public Array GetBHDArray()
         {
             sngBHD = new float[arlBHD.Count];
             arlBHD.CopyTo(sngBHD);
             return sngBHD;
         }
 
-        public new Array GetAnzahlArray()
+        public Array GetAnzahlArray()
         {
             intAnzahl = new int[arlAnzahl.Count];
             arlAnzahl.CopyTo(intAnzahl);
             return intAnzahl;
         }
 
-        public new ArrayList GetBHDArrayList()
+        public ArrayList GetBHDArrayList()
         {
             return arlBHD;
         }
-        public new ArrayList GetAnzahlArrayList()
+        public ArrayList GetAnzahlArrayList()
         {
             return arlAnzahl;
         }
