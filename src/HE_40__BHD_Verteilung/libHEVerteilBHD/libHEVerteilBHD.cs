@@ -48,7 +48,7 @@ namespace libHEVerteilBHD
             int KurveNr;
             if (TestEingangsDatenOK(ba, mittBhd_cm) & TestStufeNrEngBreitOK(StufeNrEngBreit))
             {
-                KurveNr = BhdK[ba, checked((int)Math.Round((double)mittBhd_cm)), StufeNrEngBreit];
+                KurveNr = BhdK[ba, checked((int)Math.Round(mittBhd_cm)), StufeNrEngBreit];
                 BerechneVerteilung(ba, mittBhd_cm, KurveNr);
             }
         }
@@ -115,23 +115,23 @@ namespace libHEVerteilBHD
             nUnten = intN.GetLowerBound(1);
             nOben = intN.GetUpperBound(1);
 
-            for (i = nUnten; i <= nOben; i = checked(i + 1))
+            for (i = nUnten; i <= nOben; i++)
             {
                 if (intN[KurveNr, i] > 0)
                 {
-                    sngBHD = mittBhd + checked(i - iIndexVerschiebungAbw);
+                    sngBHD = mittBhd + (i - iIndexVerschiebungAbw);
                     if (sngBHD < 7)
                     {
                         sngBHD = 7;
                     }
                     sngSumme = sngSumme + (sngBHD * sngBHD * intN[KurveNr, i]);
-                    n = checked(n + intN[KurveNr, i]);
+                    n = n + intN[KurveNr, i];
                 }
             }
 
             //   2. Streuung berechnen
-            x = (float)Math.Sqrt((double)(sngSumme / n));
-            x = (float)(Microsoft.VisualBasic.Conversion.Int(x * 100f + 0.5) * 0.01);
+            x = (float)Math.Sqrt(sngSumme / n);
+            x = (float)(Math.Floor(x * 100f + 0.5) * 0.01);
 
             //   3. untere Klassengrenze berechnen
             y = mittBhd - x;
@@ -147,21 +147,21 @@ namespace libHEVerteilBHD
             nUnten = intN.GetLowerBound(1);
             nOben = intN.GetUpperBound(1);
 
-            for (i = nUnten; i <= nOben; i = checked(i + 1))
+            for (i = nUnten; i <= nOben; i++)
             {
                 if (intN[KurveNr, i] > 0)
                 {
-                    sngBHD = mittBhd + checked(i - iIndexVerschiebungAbw);
+                    sngBHD = mittBhd + (i - iIndexVerschiebungAbw);
                     if (sngBHD < 7)
                     {
                         sngBHD = 7;
                     }
-                    sngBHD = (float)(Microsoft.VisualBasic.Conversion.Int((sngBHD + y) * 100f + 0.5) * 0.01);
+                    sngBHD = (float)(Math.Floor((sngBHD + y) * 100f + 0.5) * 0.01);
                     sngSumme = sngSumme + (sngBHD * sngBHD * intN[KurveNr, i]);
-                    n = checked(n + intN[KurveNr, i]);
+                    n = n + intN[KurveNr, i];
                     arlBHD.Add(sngBHD);
                     arlAnzahl.Add(intN[KurveNr, i]);
-                    nBreite = checked(nBreite + 1);
+                    nBreite = nBreite + 1;
                 }
             }
 
