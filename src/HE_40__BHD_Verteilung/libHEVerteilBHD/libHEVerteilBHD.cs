@@ -171,50 +171,45 @@ namespace libHEVerteilBHD
 
         private bool TestStufeNrEngBreitOK(int StufeNrEngBreit)
         {
-            bool blnErr = true;
+            bool blnOK = true;
             if (StufeNrEngBreit < 1 || StufeNrEngBreit > 5)
             {
-                blnErr = false;
-                clsHEerror theErrorCollection = new clsHEerror();
-                string strErrorMessage;
-                theErrorCollection.ErrorCode = 3;
-                theErrorCollection.SourceObject = KOMPONENTENAME;
-                theErrorCollection.SourceRoutineName = "TestStufeNrEngBreitOK";
-                strErrorMessage = "Code StufenNr(eng/breit) " +
+                blnOK = false;
+                clsHEerror theError = new clsHEerror();
+                theError.ErrorCode = 3;
+                theError.SourceObject = KOMPONENTENAME;
+                theError.SourceRoutineName = "TestStufeNrEngBreitOK";
+                theError.Text = "Code StufenNr(eng/breit) " +
                         "ausserhalb des gültigen Bereichs (1-5). " +
                         "Istwert = " + StufeNrEngBreit.ToString();
-                theErrorCollection.Text = strErrorMessage;
-                quFehlerListe.Enqueue(theErrorCollection);
-                theErrorCollection = null;
+                quFehlerListe.Enqueue(theError);
             }
-            return blnErr;
+            return blnOK;
         }
         private bool TestEingangsDatenOK(int ba, float mittBhd)
         {
-            bool bolError = true;
+            bool bolOK = true;
             if (ba <= 0)
             {
-                bolError = false;
-                clsHEerror theErrorCollection = new clsHEerror();
-                theErrorCollection.ErrorCode = 1;
-                theErrorCollection.SourceObject = KOMPONENTENAME;
-                theErrorCollection.SourceRoutineName = "TestEingangsDatenOK";
-                theErrorCollection.Text = "Baumartcode <= 0";
-                quFehlerListe.Enqueue(theErrorCollection);
-                theErrorCollection = null;
+                bolOK = false;
+                clsHEerror theError = new clsHEerror();
+                theError.ErrorCode = 1;
+                theError.SourceObject = KOMPONENTENAME;
+                theError.SourceRoutineName = "TestEingangsDatenOK";
+                theError.Text = "Baumartcode <= 0";
+                quFehlerListe.Enqueue(theError);
             }
             if (mittBhd <= 0)
             {
-                clsHEerror theErrorCollection = new clsHEerror();
-                bolError = false;
-                theErrorCollection.ErrorCode = 2;
-                theErrorCollection.SourceObject = KOMPONENTENAME;
-                theErrorCollection.SourceRoutineName = "TestEingangsDatenOK";
-                theErrorCollection.Text = "mittlerer BHD <= 0";
-                quFehlerListe.Enqueue(theErrorCollection);
-                theErrorCollection = null;
+                clsHEerror theError = new clsHEerror();
+                bolOK = false;
+                theError.ErrorCode = 2;
+                theError.SourceObject = KOMPONENTENAME;
+                theError.SourceRoutineName = "TestEingangsDatenOK";
+                theError.Text = "mittlerer BHD <= 0";
+                quFehlerListe.Enqueue(theError);
             }
-            return bolError;
+            return bolOK;
         }
 
         private void DatablockKurven()
