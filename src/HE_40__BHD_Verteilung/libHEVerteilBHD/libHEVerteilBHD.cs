@@ -214,7 +214,7 @@ namespace libHEVerteilBHD
 
         private void DatablockKurven()
         {
-            //Kurvennr =         Baumart,        Bhd,         Stufe engl·breit
+            //Kurvennr =         Baumart,        Bhd,         Stufe eng/breit
             //-------------------------------------------------------------
 
             //BaCode 1: TaA
@@ -593,11 +593,11 @@ namespace libHEVerteilBHD
             BhdK[1, 84, 3] = 12;
             BhdK[1, 84, 4] = 8;
             BhdK[1, 84, 5] = 6;
-            BhdK[1, iAbwIndex, 1] = iKurve;
-            BhdK[1, iAbwIndex, 2] = 17;
-            BhdK[1, iAbwIndex, 3] = 12;
-            BhdK[1, iAbwIndex, 4] = 8;
-            BhdK[1, iAbwIndex, 5] = 6;
+            BhdK[1, 85, 1] = iKurve;
+            BhdK[1, 85, 2] = 17;
+            BhdK[1, 85, 3] = 12;
+            BhdK[1, 85, 4] = 8;
+            BhdK[1, 85, 5] = 6;
             BhdK[1, 86, 1] = iKurve;
             BhdK[1, 86, 2] = 17;
             BhdK[1, 86, 3] = 12;
@@ -2673,7 +2673,7 @@ namespace libHEVerteilBHD
             intN[10, 28] = 28;
             intN[10, 29] = 32;
             intN[10, 30] = 35;
-            intN[10, 31] = iIndexVerschiebungAbw;
+            intN[10, 31] = 38;
             intN[10, 32] = 43;
             intN[10, 33] = 45;
             intN[10, 34] = 49;
@@ -2739,7 +2739,7 @@ namespace libHEVerteilBHD
             intN[9, iIndexVerschiebungAbw] = 43;
             intN[9, 39] = 41;
             intN[9, 40] = 39;
-            intN[9, 41] = iIndexVerschiebungAbw;
+            intN[9, 41] = 38;
             intN[9, 42] = 35;
             intN[9, 43] = 33;
             intN[9, 44] = 29;
@@ -2790,7 +2790,7 @@ namespace libHEVerteilBHD
             intN[8, 29] = 31;
             intN[8, 30] = 33;
             intN[8, 31] = 35;
-            intN[8, 32] = iIndexVerschiebungAbw;
+            intN[8, 32] = 38;
             intN[8, 33] = 39;
             intN[8, 34] = 40;
             intN[8, 35] = 40;
